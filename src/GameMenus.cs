@@ -261,8 +261,7 @@ public class GameMenus : GUIBehaviour
 			// Escape toggles pause only while no game-over background is showing.
 			if(Input.GetKeyDown(KeyCode.Escape) && !background_GameOver.active)
 			{
-				statuses[(int)EMenu.PAUSE] = !statuses[(int)EMenu.PAUSE];
-				SetMenuActive(EMenu.PAUSE,  statuses[(int)EMenu.PAUSE]);
+				React(EReaction.BREAK);
 			}
 			
 			// isFirstVictory limits the victory screen to a single showing.
@@ -294,6 +293,20 @@ public class GameMenus : GUIBehaviour
 		background_Load.active = true;
 		isItTimeToShowLoadScreen = true;
 		Application.LoadLevel(name);
+	}
+
+	/// <summary>
+	/// A menu button's reaction: BREAK toggles the pause menu, MAINMENU loads the garage.
+	/// </summary>
+	public void React(EReaction reaction)
+	{
+		if(reaction == EReaction.MAINMENU)
+		{
+			Load("Garage");
+			return;
+		}
+		statuses[(int)EMenu.PAUSE] = !statuses[(int)EMenu.PAUSE];
+		SetMenuActive(EMenu.PAUSE,  statuses[(int)EMenu.PAUSE]);
 	}
 
 	/// <summary>

@@ -38,10 +38,10 @@ public class Passengers : MonoBehaviour
 	void OnTriggerEnter (Collider other)
 	{
         Transform survivorTransform = other.transform.root;
-		// Only a root tagged survivor and in WAITING_FOR_CAR boards; this stops one survivor
+		// Only a root tagged survivor and walking to the car (TO_CAR) boards; this stops one survivor
 		// registering twice.
 		if (survivorTransform.tag != MissionsControl.TAG_SURVIVOR
-			|| survivorTransform.GetComponent<Survivor> ().state != Survivor.SurvivorState.WAITING_FOR_CAR) return;
+			|| survivorTransform.GetComponent<Survivor> ().state != Survivor.SurvivorState.TO_CAR) return;
 			
 		GetOn (survivorTransform);
 	}

@@ -1,0 +1,54 @@
+// Part of the stand-in for the Unity engine: PlayerPrefs, kept in memory.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	/// <summary>Saved values by key, in memory for the run; a value read as the wrong kind gives the default.</summary>
+	public sealed class PlayerPrefs
+	{
+		internal static Dictionary<string, object> s_Values = new Dictionary<string, object>();
+
+		public static bool HasKey(string key)
+		{
+			return s_Values.ContainsKey(key);
+		}
+
+		public static string GetString(string key)
+		{
+			return GetString(key, "");
+		}
+
+		public static string GetString(string key, string defaultValue)
+		{
+			object value;
+			return s_Values.TryGetValue(key, out value) && value is string ? (string)value : defaultValue;
+		}
+
+		public static void SetString(string key, string value)
+		{
+			s_Values[key] = value;
+		}
+
+		public static int GetInt(string key)
+		{
+			return GetInt(key, 0);
+		}
+
+		public static int GetInt(string key, int defaultValue)
+		{
+			object value;
+			return s_Values.TryGetValue(key, out value) && value is int ? (int)value : defaultValue;
+		}
+
+		public static void SetInt(string key, int value)
+		{
+			s_Values[key] = value;
+		}
+
+		public static void DeleteAll()
+		{
+			s_Values.Clear();
+		}
+	}
+}
