@@ -167,7 +167,9 @@ namespace UnityEngine
 			Input.BeginFrame();
 			Time.s_DeltaTime = Time.FrameTime * Time.s_TimeScale;
 			Time.s_Time += (double)Time.FrameTime * Time.s_TimeScale;
-			RunStarts();
+			while (RunStarts())
+			{
+			}
 			if (Time.s_TimeScale > 0f)
 			{
 				RunPhase("FixedUpdate", true);
@@ -202,8 +204,10 @@ namespace UnityEngine
 			Input.EndFrame();
 		}
 
-		private static void RunStarts()
+		/// <summary>Starts the scripts not started yet; true when any started, since their Starts may make more.</summary>
+		private static bool RunStarts()
 		{
+			bool started = false;
 			foreach (GameObject go in s_Objects.ToArray())
 			{
 				foreach (Component component in go.m_Components.ToArray())
@@ -212,10 +216,12 @@ namespace UnityEngine
 					if (Object.Alive(behaviour) && behaviour.m_Awoken && !behaviour.m_Started && behaviour.enabled && go.IsActiveInHierarchy())
 					{
 						behaviour.m_Started = true;
+						started = true;
 						Messages.Send(behaviour, "Start");
 					}
 				}
 			}
+			return started;
 		}
 
 		/// <summary>Sends the message to every switched-on, awake (and, when asked, started) script of an active scene object.</summary>
