@@ -23,8 +23,9 @@ public class Tetraedr : MonoBehaviour {
 		Vector3 p1 = new Vector3(1.0f, 0.0f, 0.0f);
 		// Base triangle with side 1: its height is sqrt(3/4), about 0.866.
 		Vector3 p2 = new Vector3(0.5f, 0.0f, Mathf.Sqrt(3.0f / 4.0f));
-		// Apex above the base centroid, whose z is a third of the base height, about 0.289.
-		Vector3 p3 = new Vector3(0.5f, Mathf.Sqrt(3.0f / 4.0f), Mathf.Sqrt(3.0f / 4.0f) / 3.0f);
+		// Apex above the base centroid, whose z is a third of the base height, about 0.289; a unit
+		// edge puts it sqrt(2/3), about 0.816, above the base.
+		Vector3 p3 = new Vector3(0.5f, Mathf.Sqrt(2.0f / 3.0f), Mathf.Sqrt(3.0f / 4.0f) / 3.0f);
 		
 		ourMesh = meshFilter.sharedMesh;
 		if (ourMesh == null) {
