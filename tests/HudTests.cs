@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -44,7 +45,7 @@ public class HudTests
 		{
 			foreach (KeyValuePair<char, GuiFont.BMChar> ch in font.bmFont.chars)
 			{
-				if (Mathf.RoundToInt(uv[i].x * 256) == ch.Value.x && Mathf.RoundToInt(63 - uv[i].y * 64) == ch.Value.y)
+				if ((int)Math.Round(uv[i].x * 256) == ch.Value.x && (int)Math.Round(63 - uv[i].y * 64) == ch.Value.y)
 				{
 					text += ch.Key;
 				}

@@ -73,7 +73,6 @@ namespace UnityEngine
 		internal Vector3 m_Point;
 		internal Vector3 m_Normal;
 		internal Collider m_ThisCollider;
-		internal Collider m_OtherCollider;
 
 		public Vector3 point
 		{
@@ -88,11 +87,6 @@ namespace UnityEngine
 		public Collider thisCollider
 		{
 			get { return m_ThisCollider; }
-		}
-
-		public Collider otherCollider
-		{
-			get { return m_OtherCollider; }
 		}
 	}
 
@@ -468,7 +462,6 @@ namespace UnityEngine
 				collision.m_Contacts[0].m_Point = contact.point;
 				collision.m_Contacts[0].m_Normal = contact.normal * side;
 				collision.m_Contacts[0].m_ThisCollider = self;
-				collision.m_Contacts[0].m_OtherCollider = other;
 			}
 			return collision;
 		}

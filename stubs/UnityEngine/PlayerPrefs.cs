@@ -29,26 +29,5 @@ namespace UnityEngine
 		{
 			s_Values[key] = value;
 		}
-
-		public static int GetInt(string key)
-		{
-			return GetInt(key, 0);
-		}
-
-		public static int GetInt(string key, int defaultValue)
-		{
-			object value;
-			return s_Values.TryGetValue(key, out value) && value is int ? (int)value : defaultValue;
-		}
-
-		public static void SetInt(string key, int value)
-		{
-			s_Values[key] = value;
-		}
-
-		public static void DeleteAll()
-		{
-			s_Values.Clear();
-		}
 	}
 }

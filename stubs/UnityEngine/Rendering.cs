@@ -59,12 +59,6 @@ namespace UnityEngine
 			set { material = value; }
 		}
 
-		public Material[] sharedMaterials
-		{
-			get { return (Material[])m_Materials.Clone(); }
-			set { m_Materials = (Material[])value.Clone(); }
-		}
-
 		private Material Own(int index)
 		{
 			Material shared = m_Materials[index];

@@ -44,10 +44,5 @@ namespace UnityEngine
 			get { return s_FixedDeltaTime; }
 			set { s_FixedDeltaTime = value; }
 		}
-
-		public static int frameCount
-		{
-			get { return s_FrameCount; }
-		}
 	}
 }

@@ -29,13 +29,6 @@ namespace UnityEngine
 			set { m_Extents = value * 0.5f; }
 		}
 
-		/// <summary>Half the size.</summary>
-		public Vector3 extents
-		{
-			get { return m_Extents; }
-			set { m_Extents = value; }
-		}
-
 		/// <summary>Setting it keeps max where it is.</summary>
 		public Vector3 min
 		{

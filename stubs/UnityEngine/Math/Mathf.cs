@@ -122,36 +122,15 @@ namespace UnityEngine
 			return a + (b - a) * Clamp01(t);
 		}
 
-		/// <summary>True when a and b differ by less than a millionth of the larger one (or a few float epsilons).</summary>
-		public static bool Approximately(float a, float b)
-		{
-			return Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), Epsilon * 8f);
-		}
-
 		/// <summary>Rounds half to even, as System.Math.Round does.</summary>
 		public static float Round(float f)
 		{
 			return (float)Math.Round(f);
 		}
 
-		public static int RoundToInt(float f)
-		{
-			return (int)Math.Round(f);
-		}
-
 		public static float Floor(float f)
 		{
 			return (float)Math.Floor(f);
-		}
-
-		public static int FloorToInt(float f)
-		{
-			return (int)Math.Floor(f);
-		}
-
-		public static float Ceil(float f)
-		{
-			return (float)Math.Ceiling(f);
 		}
 	}
 }
