@@ -14,10 +14,14 @@ public static class Commands
 
 	/// <summary>
 	/// Applies one command and prints what it shows; false on quit. A bad command prints a usage
-	/// line.
+	/// line. From a # on, the line is a comment.
 	/// </summary>
 	public static bool Run(string line)
 	{
+		if (line.IndexOf('#') >= 0)
+		{
+			line = line.Substring(0, line.IndexOf('#'));
+		}
 		string[] words = line.Trim().Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0)
 		{

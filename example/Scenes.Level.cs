@@ -298,7 +298,7 @@ public static partial class Scenes
 
 		root.AddComponent<Locomotion>();
 		root.AddComponent<Rigidbody>().mass = 70;
-		Box(root, Vector3.zero, V(0.8f, 1.8f, 0.8f), false);
+		Box(root, V(0, -0.1f, 0), V(0.8f, 1.8f, 0.8f), false);
 		GameObject model = Make("Zombie model", root, V(0, -1, 0));
 		Animate(model, clips);
 		model.AddComponent<SkinnedMeshRenderer>().material = Mat("Zombie skin", 16, 16, Color.green);

@@ -118,8 +118,13 @@ public class ZombieSpinalCord
 
 		if(inputs[(int)EInput.CRAWL])
 		{
+			// Zombie clears HIT only after the standing hit clip, so a crawler answers a hit once.
 			if(inputs[(int)EInput.HIT])
+			{
+				inputs[(int)EInput.HIT] = false;
+				needUpdate = true;
 				return EOutput.CRAWL_BEING;
+			}
 			if(brainOutput == ZombieBrain.EOutput.ATTAKER)
 				return EOutput.CRAWL_ATTACK;
 			if(inputs[(int)EInput.ROTATE])

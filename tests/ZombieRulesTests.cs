@@ -63,6 +63,10 @@ public class ZombieRulesTests
 		Assert.Equal(ZombieSpinalCord.EOutput.CRAWL_ROTATE, React(cord, ZombieBrain.EOutput.WANDER));
 		cord.InputChange(ZombieSpinalCord.EInput.HIT, true);
 		Assert.Equal(ZombieSpinalCord.EOutput.CRAWL_BEING, React(cord, ZombieBrain.EOutput.WANDER));
+		// Nothing clears a crawler's HIT: the spinal cord answers it once and crawls on.
+		Assert.True(cord.UpdateReaction());
+		Assert.Equal(ZombieSpinalCord.EOutput.CRAWL_ROTATE, cord.Output());
+		Assert.False(cord.GetInput(ZombieSpinalCord.EInput.HIT));
 	}
 
 	[Fact]

@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The zombies of "Scene1": the pool placed at spawn points, run over, counted and recycled; the
-/// goal chooser's priorities; Spawn's ring, rate limit and ground.
+/// The zombies of "Scene1": the pool placed at spawn points, run over, counted and recycled, eating
+/// where they stop at the meat; the goal chooser's priorities; Spawn's ring, rate limit and ground.
 /// </summary>
 public class ZombieTests
 {
@@ -88,6 +88,36 @@ public class ZombieTests
 		Assert.True(victim.IsActive());
 		Assert.True(Flat(victim.transform.position, SpawnPoint1) <= 10);
 		Assert.Equal(4, Zombies().Count);
+	}
+
+	[Fact]
+	public void ZombiesThatWalkToTheMeatStopAndEatThere()
+	{
+		Play.Scene1();
+		Host.Frames(60);
+		GameObject.Find("Player").transform.position = new Vector3(0, 0.5f, 40);
+		List<Zombie> eaters = new List<Zombie>();
+		for (int i = 0; i < 300 && eaters.Count < 2; i++)
+		{
+			Host.Frame();
+			eaters.Clear();
+			foreach (Zombie zombie in Zombies())
+			{
+				if (zombie.GetComponentInChildren<Animation>().IsPlaying("eat"))
+				{
+					eaters.Add(zombie);
+				}
+			}
+		}
+		Assert.Equal(2, eaters.Count);
+		Vector3 first = eaters[0].transform.position;
+		Vector3 second = eaters[1].transform.position;
+
+		Host.Frames(200);
+		Assert.True(Flat(eaters[0].transform.position, first) < 0.1f);
+		Assert.True(Flat(eaters[1].transform.position, second) < 0.1f);
+		Assert.True(eaters[0].GetComponentInChildren<Animation>().IsPlaying("eat"));
+		Assert.True(eaters[1].GetComponentInChildren<Animation>().IsPlaying("eat"));
 	}
 
 	static void Expect(ZombieBrain brain, ZombieBrain.EOutput output, ZombieBrain.EInput input, bool state)

@@ -52,7 +52,10 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Each fixed step a body that isn't kinematic moves by velocity * fixedDeltaTime; no gravity, no forces.</summary>
+	/// <summary>
+	/// Each fixed step a body that isn't kinematic moves by velocity * fixedDeltaTime; resting on another
+	/// collider, friction slows it. No gravity, no forces.
+	/// </summary>
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
@@ -398,6 +401,36 @@ namespace UnityEngine
 				}
 			}
 			previousKeys.Clear();
+			List<Rigidbody> slowed = new List<Rigidbody>();
+			foreach (Contact contact in order)
+			{
+				if (!contact.trigger)
+				{
+					Friction(contact.a, contact.b, slowed);
+					Friction(contact.b, contact.a, slowed);
+				}
+			}
+		}
+
+		/// <summary>
+		/// A body rests on the other collider when that one's top is no higher than the body's middle;
+		/// then, once a step, its horizontal speed drops by Unity's default dynamic friction (0.6) times
+		/// gravity (9.81), down to 0.
+		/// </summary>
+		private static void Friction(Collider self, Collider other, List<Rigidbody> slowed)
+		{
+			Rigidbody body = self.attachedRigidbody;
+			if ((object)body == null || body.isKinematic || slowed.Contains(body) || other.WorldBounds().max.y > self.WorldBounds().center.y)
+			{
+				return;
+			}
+			slowed.Add(body);
+			Vector3 flat = new Vector3(body.velocity.x, 0f, body.velocity.z);
+			float speed = flat.magnitude;
+			if (speed > 0f)
+			{
+				body.velocity -= flat * (Mathf.Min(speed, 0.6f * 9.81f * Time.s_FixedDeltaTime) / speed);
+			}
 		}
 
 		private static long Key(Collider a, Collider b)
