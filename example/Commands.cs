@@ -18,9 +18,10 @@ public static class Commands
 	/// </summary>
 	public static bool Run(string line)
 	{
-		if (line.IndexOf('#') >= 0)
+		int comment = line.IndexOf('#');
+		if (comment >= 0)
 		{
-			line = line.Substring(0, line.IndexOf('#'));
+			line = line.Substring(0, comment);
 		}
 		string[] words = line.Trim().Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0)

@@ -359,6 +359,7 @@ namespace UnityEngine
 			Dictionary<long, Contact> current = new Dictionary<long, Contact>();
 			List<Contact> order = new List<Contact>();
 			List<Contact> entered = new List<Contact>();
+			List<Rigidbody> resting = new List<Rigidbody>();
 			for (int i = 0; i < colliders.Count; i++)
 			{
 				for (int j = i + 1; j < colliders.Count; j++)
@@ -382,6 +383,11 @@ namespace UnityEngine
 					Place(contact, boxes[i], boxes[j]);
 					current[key] = contact;
 					order.Add(contact);
+					if (!contact.trigger)
+					{
+						Rests(bodyA, boxes[i], boxes[j], resting);
+						Rests(bodyB, boxes[j], boxes[i], resting);
+					}
 				}
 			}
 			List<Contact> previous = s_ContactOrder;
@@ -401,35 +407,27 @@ namespace UnityEngine
 				}
 			}
 			previousKeys.Clear();
-			List<Rigidbody> slowed = new List<Rigidbody>();
-			foreach (Contact contact in order)
+			foreach (Rigidbody body in resting)
 			{
-				if (!contact.trigger)
+				Vector3 flat = new Vector3(body.velocity.x, 0f, body.velocity.z);
+				float speed = flat.magnitude;
+				if (speed > 0f)
 				{
-					Friction(contact.a, contact.b, slowed);
-					Friction(contact.b, contact.a, slowed);
+					body.velocity -= flat * (Mathf.Min(speed, 0.6f * 9.81f * Time.s_FixedDeltaTime) / speed);
 				}
 			}
 		}
 
 		/// <summary>
 		/// A body rests on the other collider when that one's top is no higher than the body's middle;
-		/// then, once a step, its horizontal speed drops by Unity's default dynamic friction (0.6) times
+		/// each resting body is slowed once a step by Unity's default dynamic friction (0.6) times
 		/// gravity (9.81), down to 0.
 		/// </summary>
-		private static void Friction(Collider self, Collider other, List<Rigidbody> slowed)
+		private static void Rests(Rigidbody body, Bounds box, Bounds otherBox, List<Rigidbody> resting)
 		{
-			Rigidbody body = self.attachedRigidbody;
-			if ((object)body == null || body.isKinematic || slowed.Contains(body) || other.WorldBounds().max.y > self.WorldBounds().center.y)
+			if ((object)body != null && !body.isKinematic && otherBox.max.y <= box.center.y && !resting.Contains(body))
 			{
-				return;
-			}
-			slowed.Add(body);
-			Vector3 flat = new Vector3(body.velocity.x, 0f, body.velocity.z);
-			float speed = flat.magnitude;
-			if (speed > 0f)
-			{
-				body.velocity -= flat * (Mathf.Min(speed, 0.6f * 9.81f * Time.s_FixedDeltaTime) / speed);
+				resting.Add(body);
 			}
 		}
 
