@@ -148,9 +148,6 @@ public class GameMenus : GUIBehaviour
 				false, true, 0.009f);
 		
 		
-		// A second "Flags" element replaces the one made above, which keeps no reference and is
-		// never hidden.
-		flagsForVictory = CreateGUIElement("Flags", flagsMaterial, true);
 		SetGUIElementGeometry(flagsForVictory, 
 				new Rect(
 					Screen.width /2.03f,
@@ -258,8 +255,8 @@ public class GameMenus : GUIBehaviour
 		}
 		else 
 		{
-			// Escape toggles pause only while no game-over background is showing.
-			if(Input.GetKeyDown(KeyCode.Escape) && !background_GameOver.active)
+			// Escape toggles pause only while no game-over, time-up or victory background is showing.
+			if(Input.GetKeyDown(KeyCode.Escape) && !background_GameOver.active && !background_TimeIsUp.active && !background_Victory.active)
 			{
 				React(EReaction.BREAK);
 			}

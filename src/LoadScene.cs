@@ -74,9 +74,7 @@ public class LoadScene : MonoBehaviour {
 				}
 				float texRatio = (float)progressTextures[textureIndex].width / (float)progressTextures[textureIndex].height;
 				float borderX = marginProgressLeftRight * Screen.width;
-				// The height comes from a width of screen minus three margins, while the drawn
-				// width leaves only two, so the texture is drawn slightly stretched horizontally.
-				float height = (Screen.width - borderX * 3) / texRatio;
+				float height = (Screen.width - borderX * 2) / texRatio;
 				
 				GUI.DrawTexture(new Rect(
 				 borderX,

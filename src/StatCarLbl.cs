@@ -85,9 +85,7 @@ public class StatCarLbl : GuiPrimitive
 					GameMenus.IfWin();
 					CCount = NeedToKill;
 					timer_.carBonus();
-					// Resetting to 0 makes the next check see a change again, but the target
-					// condition then fails unless killedCars drops.
-					__counter = 0;
+					__counter = tmp;
 					
 				}
 			}

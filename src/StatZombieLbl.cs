@@ -24,9 +24,9 @@ public class StatZombieLbl : GuiPrimitive
 		Counter = 0;//это просто для надёжности.
 		statGame = transform.root.GetComponent<ViewStatisticGame>();
 		
-		// Only negatives are replaced; a target of 0 stays and is met immediately on the first
-		// counter change check.
-		if(NeedToKill < 0)
+		// A zero or negative target from the inspector falls back to 1 so the win check can be
+		// reached.
+		if(NeedToKill <= 0)
 			NeedToKill = 1;
 			
 		StatCount = Counter;

@@ -157,6 +157,9 @@ public class TimerLbl : GuiPrimitive
 			primitive.AddComponent(typeof(MeshRenderer));
 		}
 		
+		if(primitive.GetComponent<MeshFilter>().sharedMesh != null)
+			Destroy(primitive.GetComponent<MeshFilter>().sharedMesh);
+		
 		Mesh textMesh = new Mesh();
 		
 		// Four vertices and two triangles (six indices) per character, e.g. "01:30" needs 20

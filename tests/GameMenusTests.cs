@@ -86,9 +86,23 @@ public class GameMenusTests
 	}
 
 	[Fact]
+	public void EscapeIsIgnoredWhileTheTimeUpScreenShows()
+	{
+		Play.Scene1();
+		TimerLbl.Timer = 1;
+		Host.Frames(210);
+		Assert.NotNull(GameObject.Find("btn_Game over main menu"));
+		Host.PressKey(KeyCode.Escape);
+		Host.Frame();
+		Assert.Null(GameObject.Find("btn_Resume"));
+		Assert.Equal(0f, Time.timeScale);
+	}
+
+	[Fact]
 	public void WonGameShowsTheVictoryScreenAndCannotTurnIntoAGameOver()
 	{
 		Play.Scene1();
+		Assert.Null(GameObject.Find("Flags"));
 		GameMenus.IfWin();
 		GameObject.Find("GUI").GetComponent<GameMenus>().EndOfGame();
 		Host.Frame();
@@ -98,5 +112,9 @@ public class GameMenusTests
 		Assert.NotNull(GameObject.Find("btn_Victory main menu"));
 		Assert.Null(GameObject.Find("background_GameOver"));
 		Assert.Equal(0f, Time.timeScale);
+
+		Host.PressKey(KeyCode.Escape);
+		Host.Frame();
+		Assert.Null(GameObject.Find("btn_Resume"));
 	}
 }

@@ -223,6 +223,10 @@ public class HudTests
 		Host.Frame();
 		Assert.True(GameMenus._ifWin);
 		Assert.Equal(3, StatCarLbl.CCount);
+		// The win's time bonus is paid once.
+		time = TimerLbl.Timer;
+		Host.Frame();
+		Assert.Equal(time, TimerLbl.Timer);
 	}
 
 	[Fact]
