@@ -16,8 +16,7 @@ public class ControlButton : ControlElement
 
     this.gameObject = guiBehaviour.CreateGUIElement(name, material, true);
     bool[] reverses = Revers(place);
-    // Texture width over height; with boundToHeight false it multiplies width to get height, so
-    // the base box uses the texture's inverse ratio.
+    // Texture width over height, so the base box keeps the texture's proportions.
     float aspect = (float)material.mainTexture.width / (float)material.mainTexture.height;
     float width, height;
 
@@ -29,7 +28,7 @@ public class ControlButton : ControlElement
     else
     {
       width = Screen.width;
-      height = width * aspect;
+      height = width / aspect;
     }
 
     // margin and size are fractions of the base box and become pixels here; reverses picks which

@@ -242,11 +242,11 @@ public class ControlMovementButtons : ControlElement
 	}
 	
 	/// <summary>
-	/// Leaves the button alone unless it is shown and the group still counts as pressed.
+	/// Leaves the button alone unless it is shown and still pressed.
 	/// </summary>
 	private void ButtonReset(ControlButton button)
 	{
-		if(button.gameObject.active && this.pressed)
+		if(button.gameObject.active && button.pressed)
 		{
 			base.Reset();
 			button.Reset();
@@ -316,7 +316,7 @@ public class ControlMovementButtons : ControlElement
 		{
 			this.IncDec(ref this.horizontal, false);
 		}
-		else if(true == this.pressed)
+		else if(0.0f != this.horizontal)
 		{
 			this.HorizontalReset();
 		}
@@ -437,7 +437,7 @@ public class ControlPedals : ControlElement
 				this.forward.Reset();
 			}
 		
-			if(this.backward.gameObject.active && this.pressed)
+			if(this.backward.gameObject.active && this.backward.pressed)
 			{
 				base.Reset();
 				this.backward.Reset();
@@ -739,7 +739,7 @@ public class ControlSteer : ControlElement
 
 		guiBehaviour.SetGUIElementGeometry(this.gameObject, 
 			new Rect(this.margin.x * Screen.width, this.margin.y * Screen.height, 
-			this.size.x * Screen.width, this.size.y * Screen.width * aspect), revers[0], revers[1]);
+			this.size.x * Screen.width, this.size.y * Screen.width / aspect), revers[0], revers[1]);
 		
 		base.Create(guiBehaviour, joystickName);
 		

@@ -56,7 +56,9 @@ public class ControlsSetup : GUIBehaviour
 
   public int LoadIndex()
   {
-    // Throws if no index was ever saved.
+    // -1 when no index was ever saved.
+    if (!config.Exists("CurrentJoystick"))
+      return -1;
     return (int)config.Load(typeof(int), "CurrentJoystick");
   }
 

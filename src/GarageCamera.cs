@@ -59,7 +59,7 @@ public class GarageCamera : MonoBehaviour {
 			if(el.onClickScript != null) {
 				// The handler component goes on mainGameObject, so its
 				// OnClickElementGarage.Local2DPosition measures against that object's transform
-				// and renderer.
+				// and mesh.
 				el.script = (OnClickElementGarage)el.mainGameObject.AddComponent(el.onClickScript.name);
 			}
 		}
@@ -188,10 +188,12 @@ public class GarageCamera : MonoBehaviour {
 						menuElements[indexElement].script.OnSelect(menuElements[indexElement].gameObjects);
 					}
 				} else {
-					int suspectedIndex = CheckClicked(out hit, out indexObject);
+					int clickedObject;
+					int suspectedIndex = CheckClicked(out hit, out clickedObject);
 					// Clicks on other elements are ignored while one is selected; Escape is the
 					// only way back.
 					if(suspectedIndex == indexElement) {
+						indexObject = clickedObject;
 						if(menuElements[indexElement].script != null) {
 							menuElements[indexElement].script.OnClick(hit, indexObject);
 						}

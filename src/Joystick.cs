@@ -217,15 +217,13 @@ public class Joystick : GUIBehaviour, IControl
 	
 				this.setupElement.Setup(this, i, Input.touches);
 	
-				// Only true when touches is empty, so this loop never enters and the grabbed
-				// element is released only when the next touch arrives.
-				if (0 == Input.touchCount)
-				{
-					this.setupElement.Reset();
-					this.setupedElement = false;
-					
-				}
-	
+			}
+
+			if (0 == Input.touchCount)
+			{
+				this.setupElement.Reset();
+				this.setupedElement = false;
+				
 			}
 			
 		}

@@ -11,13 +11,14 @@ public abstract class OnClickElementGarage : MonoBehaviour {
 	public abstract bool OnEscape(int index);
 	
 	/// <summary>
-	/// Returns the point as fractions of the renderer size, about -0.5..0.5 on each axis around the
+	/// Returns the point as fractions of the mesh size, about -0.5..0.5 on each axis around the
 	/// object's pivot.
 	/// </summary>
 	protected Vector2 Local2DPosition(Vector3 point)
 	{
 		Vector3 localPoint = transform.InverseTransformPoint(point);
-		return new Vector2(localPoint.x/renderer.bounds.size.x, localPoint.y/renderer.bounds.size.y);
+		Vector3 size = GetComponent<MeshFilter>().sharedMesh.bounds.size;
+		return new Vector2(localPoint.x/size.x, localPoint.y/size.y);
 	}
 	
 	protected int CalculateIndex(int rows, int columns, Vector2 position)

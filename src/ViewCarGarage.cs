@@ -34,7 +34,7 @@ public class ViewCarGarage : MonoBehaviour {
 				go.transform.RotateAround(go.renderer.bounds.center, new Vector3(0, 1, 0), -Input.GetAxis("Mouse X") * Time.deltaTime*sensitivity);
 				
 			}
-		if(Input.touchCount == 1)
+		else if(Input.touchCount == 1)
 			{
 				if(Input.touches[0].phase == TouchPhase.Began)
 				{

@@ -156,6 +156,26 @@ public class ControlsTests
 	}
 
 	[Fact]
+	public void MovementButtonsDropTheirValueOnReleaseAndAWidthBoundButtonKeepsItsTextureShape()
+	{
+		Play.Garage();
+		ControlButton reset = GameCache.ControlPrefabs()[2].GetComponent<VirtualMovementButtons>().buttons[0];
+		reset.boundToHeight = false;
+		reset.material.mainTexture = new Texture2D(32, 16);
+		new Config("Control").Save(2, typeof(int), "CurrentJoystick");
+		IControl movement = Level().currentControl;
+		// 0.1 of the screen's width wide, half that high as its texture.
+		Assert.Equal(new Vector3(128, 64, 1), GameObject.Find("reset").transform.localScale);
+
+		// Right let go while another finger stays down.
+		Touch(0, TouchPhase.Began, 288, 198);
+		Assert.Equal(0.1f, movement.Horizontal(), 3);
+		Host.AddTouch(1, TouchPhase.Began, 640, 360);
+		Touch(0, TouchPhase.Ended, 288, 198);
+		Assert.Equal(0f, movement.Horizontal());
+	}
+
+	[Fact]
 	public void WithNoSavedLayoutOrABadIndexTheLevelTakesTheFirstSupportedOne()
 	{
 		Play.Scene1();

@@ -40,6 +40,37 @@ public class GarageTests
 		Assert.True(Host.QuitRequested);
 	}
 
+	/// <summary>
+	/// The rules board's handler, telling which object Escape reports.
+	/// </summary>
+	class EscapeIndex : OnRullsGarage
+	{
+		public int index = -2;
+
+		public override bool OnEscape(int index)
+		{
+			this.index = index;
+			return base.OnEscape(index);
+		}
+	}
+
+	[Fact]
+	public void EscapeTellsTheHandlerTheObjectLastClickedOnAFreshStart()
+	{
+		Play.Garage();
+		Host.Frame();
+		GarageCamera.MenuElement rules = GameObject.Find("Camera").GetComponent<GarageCamera>().menuElements[1];
+		EscapeIndex handler = rules.mainGameObject.AddComponent<EscapeIndex>();
+		rules.script = handler;
+		Select(640, 360);
+		Host.Click(866, 435);
+		Host.Frames(2);
+		Host.PressKey(KeyCode.Escape);
+		Host.Frame();
+		Assert.Equal(3, handler.index);
+		Assert.DoesNotContain(Host.Log, delegate(string line) { return line.StartsWith("Error"); });
+	}
+
 	[Fact]
 	public void GateOpensWithLightningEscapeClosesItAndAClickOnTheOpenGateLoadsTheLevel()
 	{
