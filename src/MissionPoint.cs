@@ -298,12 +298,9 @@ public class MissionPoint : MonoBehaviour
 			// Contenders block only while alive; enemies block by distance alone.
 			bool checkForDeathNecessity = tag == "Contender";
 			float distance = Vector3.Distance (transform.position, obj.transform.position);
-			// Returns on the first object within minEnemyDistance, so a dead contender nearby ends
-			// the search with false even if a live one stands further on.
 			if (distance < minEnemyDistance)
 			{
-				if (!checkForDeathNecessity) return true;
-				return !obj.transform.GetComponent<CarSSAI>().death;
+				if (!checkForDeathNecessity || !obj.transform.GetComponent<CarSSAI>().death) return true;
 			}
 		}
 		return false;

@@ -32,7 +32,7 @@ public class MissionStage : MissionFolder, IComparable<MissionStage>, IComparer<
 	
 	public void Sort ()
 	{
-		taskList.Sort();
+		taskList.Sort(delegate(MissionTask x, MissionTask y) { return x.transform.name.CompareTo(y.transform.name); });
 	}
 	
 	public void Add (MissionTask mt)

@@ -77,7 +77,7 @@ public class ResetPoint : MonoBehaviour {
 	                RaycastHit hit;
 	                if (Physics.Raycast(player.transform.position, Vector3.down, out hit, 100))
 	                {
-						player.transform.rotation = Quaternion.Euler(hit.normal);
+						player.transform.rotation = Quaternion.LookRotation(Vector3.Cross(Vector3.right, hit.normal), hit.normal);
 	                }
 					// One reset per press; releasing the key unblocks it.
 					blocked = true;

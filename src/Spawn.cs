@@ -168,7 +168,7 @@ public partial class Spawn : MonoBehaviour
 						float newAngle = Random.Range(0.0f, 360.0f);
 
 						notActiveMeats[i].main.position = correctPosition;
-						notActiveMeats[i].main.rotation = new Quaternion(0, newAngle, 0, 1 );
+						notActiveMeats[i].main.rotation = Quaternion.Euler(0, newAngle, 0);
 
 						notActiveMeats[i].meatScript.Active(true);
 					}

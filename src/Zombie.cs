@@ -61,6 +61,7 @@ public class Zombie : MonoBehaviour
 	Transform meatTransform;
 	Transform spawnTransform;
 	CountObjectsScript meatScript;
+	CountObjectsScript eatenMeatScript;
 	
 	SkinnedMeshRenderer skinnedMeshRenderer;
 	Animation thisAnimation;
@@ -243,11 +244,11 @@ public class Zombie : MonoBehaviour
 	// each updating of physics
 	private void FixedUpdate() 
 	{
-		// Beyond maxRenderingDistance the zombie is hidden and its body sleeps. Beyond
-		// destroyDistance it goes back to the pool.
+		// Beyond maxRenderingDistance, or while inactive, the zombie is hidden and its body
+		// sleeps. Beyond destroyDistance it goes back to the pool.
 		float distance = Vector3.Distance(playerTransform.position, thisTransform.position);
 		//depends of distance from player
-		if(distance < maxRenderingDistance)
+		if(distance < maxRenderingDistance && IsActive())
 		{			
 			skinnedMeshRenderer.enabled = true;
 
@@ -374,8 +375,9 @@ public class Zombie : MonoBehaviour
 					
 						// This Inc is matched by the Dec in OnTriggerExit on leaving "Eat
 						// Trigger".
-						if(meatScript != null)
-							meatScript.Inc();
+						eatenMeatScript = meatScript;
+						if(eatenMeatScript != null)
+							eatenMeatScript.Inc();
 					}
 					else
 					{
@@ -389,8 +391,9 @@ public class Zombie : MonoBehaviour
 				{
 					velocity = 0;
 					// Dead recycles the zombie after timeDestroy unless SetActive(false) ran
-					// first.
-					StartCoroutine(Dead());
+					// meanwhile. The pass waits for it, so one Dead runs per death.
+					if(IsActive())
+						yield return StartCoroutine(Dead());
 				}
 			}
 			else
@@ -402,6 +405,7 @@ public class Zombie : MonoBehaviour
 
 	IEnumerator Dead()
 	{
+		ignoreDead = false;
 		yield return new WaitForSeconds(timeDestroy);
 
 		if(!ignoreDead)
@@ -453,7 +457,7 @@ public class Zombie : MonoBehaviour
 
 	void OnTriggerEnter(Collider other) 
 	{	
-		if(brain.GetInput(ZombieBrain.EInput.DEATH) == true)
+		if(brain.GetInput(ZombieBrain.EInput.DEATH) == true || !IsActive())
 			return;
 		
 		// Only colliders whose parent object is named "Player" count as player triggers.
@@ -483,8 +487,9 @@ public class Zombie : MonoBehaviour
 
 		if("Water" == other.gameObject.tag)
 		{
-			// Water zeroes health without going through Hit, so no kill is counted here.
+			// Water kills without going through Hit, so no kill is counted here.
 			health = 0;
+			brain.InputChange(ZombieBrain.EInput.DEATH, true);
 		}
 	}
 
@@ -502,8 +507,9 @@ public class Zombie : MonoBehaviour
 
 		if("Eat Trigger" == other.gameObject.name)
 		{
-			if(meatScript != null)
-				meatScript.Dec();
+			if(eatenMeatScript != null)
+				eatenMeatScript.Dec();
+			eatenMeatScript = null;
 			
 			brain.InputChange(ZombieBrain.EInput.NEAR_EAT, false);
 		}

@@ -68,6 +68,7 @@ public class ZombieBrain
 		output = EOutput.IDLER;
 		
 		// zero update 
+		needUpdate = true;
 		UpdateReaction();
 
 		// These are drawn after the zero update, so that first reaction used the previous draw.

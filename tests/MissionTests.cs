@@ -85,7 +85,8 @@ public class MissionTests
 		Node("Derivative", control, MissionsControl.TAG_DERIVATIVE_TASKS);
 		GameObject mission = Node("M", tree, MissionsControl.TAG_MISSION);
 		mission.AddComponent("Mission");
-		Stage("Stage 2", mission, true);
+		GameObject second = Stage("Stage 2", mission, true);
+		Node("A", second, MissionsControl.TAG_TASK_UNLOAD).AddComponent<MissionTask_unload>();
 		Stage("Stage 1", mission, true);
 		GameObject empty = Stage("Stage 3", mission, false);
 		GameObject emptyMission = Node("E", tree, MissionsControl.TAG_MISSION);
@@ -105,6 +106,16 @@ public class MissionTests
 		Assert.Equal(MissionsControl.TAG_WRONG_TASK, GameObject.Find("Bad Stage 3").tag);
 		Assert.Equal(MissionsControl.TAG_WRONG_TASK, empty.tag);
 		Assert.Equal(MissionsControl.TAG_WRONG_TASK, emptyMission.tag);
+
+		// A stage's tasks sort by name as well.
+		MissionStage stage = second.GetComponent<MissionStage>();
+		stage.Sort();
+		List<string> names = new List<string>();
+		foreach (MissionTask task in stage)
+		{
+			names.Add(task.name);
+		}
+		Assert.Equal(new string[] { "A", "Unload" }, names.ToArray());
 	}
 
 	/// <summary>
@@ -147,6 +158,13 @@ public class MissionTests
 		Host.Frame();
 		Assert.Equal("Mission point under car free", Look(task));
 		enemy.transform.position = new Vector3(39.5f, 0, 0);
+		Host.Frame();
+		Assert.Equal("Mission point (Instance) blocked", Look(task));
+		// A dead contender found first doesn't hide a live one.
+		enemy.tag = "Contender";
+		enemy.AddComponent<CarSSAI>();
+		GameObject.Find("Contender").GetComponent<CarSSAI>().death = true;
+		GameObject.Find("Contender").transform.position = new Vector3(39.5f, 0, 0);
 		Host.Frame();
 		Assert.Equal("Mission point (Instance) blocked", Look(task));
 

@@ -70,6 +70,21 @@ public class ZombieRulesTests
 	}
 
 	[Fact]
+	public void BrainResetTellsTheSpinalCordAfterDeath()
+	{
+		ZombieAudioPlay audio = NewAudio(ZombieSpinalCord.EOutput.ATTACK);
+		ZombieSpinalCord cord = new ZombieSpinalCord(audio);
+		ZombieBrain brain = new ZombieBrain(cord, audio);
+		brain.InputChange(ZombieBrain.EInput.DEATH, true);
+		brain.UpdateReaction();
+		cord.UpdateReaction();
+		Assert.Equal(ZombieSpinalCord.EOutput.DEATH, cord.Output());
+		brain.Reset();
+		cord.UpdateReaction();
+		Assert.NotEqual(ZombieSpinalCord.EOutput.DEATH, cord.Output());
+	}
+
+	[Fact]
 	public void SpinalCordReportsOnlyAChangeAndSoundsIt()
 	{
 		ZombieSpinalCord cord = new ZombieSpinalCord(NewAudio(ZombieSpinalCord.EOutput.ATTACK));

@@ -88,6 +88,12 @@ public class ZombieTests
 		Assert.True(victim.IsActive());
 		Assert.True(Flat(victim.transform.position, SpawnPoint1) <= 10);
 		Assert.Equal(4, Zombies().Count);
+		// Its death hides it once: the recycled zombie stays.
+		for (int i = 0; i < 300; i++)
+		{
+			Host.Frame();
+			Assert.True(victim.IsActive());
+		}
 	}
 
 	[Fact]
@@ -95,6 +101,17 @@ public class ZombieTests
 	{
 		Play.Scene1();
 		Host.Frames(60);
+		// A zombie passing through the meats without eating leaves them free.
+		Transform passer = Zombies()[0].transform;
+		Vector3 from = passer.position;
+		foreach (GameObject meat in GameObject.FindGameObjectsWithTag("Eat"))
+		{
+			passer.position = meat.transform.position + Vector3.up;
+			Host.Frame();
+			passer.position = from;
+			Host.Frame();
+			Assert.Equal(0, meat.GetComponentInChildren<CountObjectsScript>().Get());
+		}
 		GameObject.Find("Player").transform.position = new Vector3(0, 0.5f, 40);
 		List<Zombie> eaters = new List<Zombie>();
 		for (int i = 0; i < 300 && eaters.Count < 2; i++)
@@ -118,6 +135,37 @@ public class ZombieTests
 		Assert.True(Flat(eaters[1].transform.position, second) < 0.1f);
 		Assert.True(eaters[0].GetComponentInChildren<Animation>().IsPlaying("eat"));
 		Assert.True(eaters[1].GetComponentInChildren<Animation>().IsPlaying("eat"));
+	}
+
+	[Fact]
+	public void ZombiesPutAwayStayHiddenAndStillAndWaterKillsUncounted()
+	{
+		Play.Scene1();
+		Host.Frames(60);
+		Transform player = GameObject.Find("Player").transform;
+		player.position = new Vector3(0, 0.5f, -50);
+		Host.Frames(2);
+		Zombie zombie = Zombies()[0];
+		Vector3 at = zombie.transform.position;
+		Assert.False(zombie.IsActive());
+		player.position = new Vector3(0, 0.5f, 60);
+		Host.Frames(100);
+		Assert.False(zombie.GetComponentInChildren<SkinnedMeshRenderer>().enabled);
+		Assert.Equal(at, zombie.transform.position);
+		// Nor can the car run it over.
+		player.position = new Vector3(at.x, 0.5f, at.z - 2.2f);
+		Host.Frames(100);
+		player.position = new Vector3(0, 0.5f, 60);
+
+		zombie = Zombies()[1];
+		zombie.Init(GameObject.Find("Spawn Point 1").transform, 10);
+		GameObject water = new GameObject("Water");
+		water.tag = "Water";
+		water.transform.position = zombie.transform.position;
+		water.AddComponent<BoxCollider>().isTrigger = true;
+		Host.Frames(5);
+		Assert.True(zombie.GetComponentInChildren<Animation>().IsPlaying("death"));
+		Assert.Equal(0, Statistics.GetStatistics().killedZombies);
 	}
 
 	static void Expect(ZombieBrain brain, ZombieBrain.EOutput output, ZombieBrain.EInput input, bool state)
