@@ -32,7 +32,7 @@ public class MissionStage : MissionFolder, IComparable<MissionStage>, IComparer<
 	
 	public void Sort ()
 	{
-		taskList.Sort(delegate(MissionTask x, MissionTask y) { return x.transform.name.CompareTo(y.transform.name); });
+		taskList.Sort();
 	}
 	
 	public void Add (MissionTask mt)

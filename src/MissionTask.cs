@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Base for task types; subclasses fill the three radar elements in their own Awake.
 /// </summary>
-public abstract class MissionTask : MonoBehaviour
+public abstract class MissionTask : MonoBehaviour, System.IComparable<MissionTask>
 {
 	public enum TaskTypes
 	{
@@ -42,6 +42,14 @@ public abstract class MissionTask : MonoBehaviour
 	
 	virtual public string taskMessage {
 		get { return string.Empty; }
+	}
+	
+	/// <summary>
+	/// Tasks are ordered by their GameObject names, as stages and missions are.
+	/// </summary>
+	public int CompareTo (MissionTask other)
+	{
+		return transform.name.CompareTo(other.transform.name);
 	}
 	
 	public bool IsActive {
