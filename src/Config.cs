@@ -75,10 +75,10 @@ public class Config
     string xmlStr = Encoding.UTF8.GetString(data);
     // Trims everything before the first '<', which includes the UTF-8 byte order mark written by
     // the writer.
-    xmlStr = xmlStr.Substring(xmlStr.IndexOf(Convert.ToChar(60)));
+    xmlStr = xmlStr.Substring(xmlStr.IndexOf('<'));
     // Trims everything after the last '>', which removes the unused zero bytes at the end of the
     // buffer.
-    xmlStr = xmlStr.Substring(0, (xmlStr.LastIndexOf(Convert.ToChar(62)) + 1));
+    xmlStr = xmlStr.Substring(0, (xmlStr.LastIndexOf('>') + 1));
 
     PlayerPrefs.SetString(baseKey + "_" + key, xmlStr);
   }

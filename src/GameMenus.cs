@@ -384,8 +384,8 @@ public class GameMenus : GUIBehaviour
 		    element.active = flag;
 		}
 		AudioListener.pause = !flag;
-		((MonoBehaviour)GetComponent(typeof(Radar))).enabled = flag;
-		((MonoBehaviour)GetComponent(typeof(PlayerHealth))).enabled = flag;
+		GetComponent<Radar>().enabled = flag;
+		GetComponent<PlayerHealth>().enabled = flag;
 	}
 	
 	public GameObject GetObjectForTextWinMoney()

@@ -64,7 +64,7 @@ class Mission : MissionFolder , IComparable<Mission>, IComparer<Mission>, IEnume
 	
 	public System.Collections.IEnumerator GetEnumerator ()
 	{
-		return (IEnumerator)stagesList.GetEnumerator(); 
+		return stagesList.GetEnumerator();
 	}
 	
 		

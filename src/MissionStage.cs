@@ -12,7 +12,7 @@ public class MissionStage : MissionFolder, IComparable<MissionStage>, IComparer<
 		
 	IEnumerator IEnumerable.GetEnumerator ()
 	{
-		return (IEnumerator)taskList.GetEnumerator ();
+		return taskList.GetEnumerator ();
 	}
 	
 	public override int itemCount {

@@ -94,7 +94,7 @@ public class PointForRace : MonoBehaviour {
            
             // Each activation adds a new radar element; the field keeps only the latest one for
             // removal.
-            radarElement = ((Radar) GameObject.Find("GUI").GetComponent(typeof(Radar))).Add(gameObject, Radar.EType.T_UNLD_FREE);
+            radarElement = GameObject.Find("GUI").GetComponent<Radar>().Add(gameObject, Radar.EType.T_UNLD_FREE);
             radarElement.iconObject.renderer.enabled = true;        
         } else if (radarElement != null) {
             GameObject.Find("GUI").GetComponent<Radar>().Remove(radarElement);
@@ -109,7 +109,7 @@ public class PointForRace : MonoBehaviour {
         if (active == true) {
             GetComponent<Renderer>().material.color = _isAct;
             transform.Find("Mission Star").GetComponent<ParticleAnimator>().colorAnimation = flameColorAnimation_free;
-            radarElement = ((Radar) GameObject.Find("GUI").GetComponent(typeof(Radar))).Add(gameObject, Radar.EType.T_UNLD_FREE);
+            radarElement = GameObject.Find("GUI").GetComponent<Radar>().Add(gameObject, Radar.EType.T_UNLD_FREE);
             radarElement.iconObject.renderer.enabled = true;
         } else {
             transform.Find("Mission Star").GetComponent<ParticleAnimator>().colorAnimation = flameColorAnimation_blocked;

@@ -106,7 +106,7 @@ public class Zombie : MonoBehaviour
 
 		// Registered once per object. The radar icon's renderer state also serves as this zombie's
 		// active flag.
-		radarElement = ((Radar)GameObject.Find("GUI").GetComponent(typeof(Radar))).Add(this.gameObject, Radar.EType.ZOMBIE);
+		radarElement = GameObject.Find("GUI").GetComponent<Radar>().Add(this.gameObject, Radar.EType.ZOMBIE);
 
 		audioPlay = this.gameObject.GetComponent<ZombieAudioPlay>();
 
