@@ -243,16 +243,14 @@ public abstract class ControlElement
 
   protected bool MyFinger(Touch touch)
   {
-    int touchIndex = touch.fingerId;
-
     // A finger claims the element only when it begins inside it; after that it stays owned even if
     // it slides outside.
     if (touch.phase == TouchPhase.Began && Contains(touch.position))
     {
-      fingerId = touchIndex;
+      fingerId = touch.fingerId;
       return true;
     }
-    if (fingerId > -1 && fingerId == touchIndex)
+    if (fingerId > -1 && fingerId == touch.fingerId)
     {
       // Releasing the owning finger resets the element, so this last touch phase counts as not
       // mine.

@@ -192,12 +192,9 @@ public class MissionPoint : MonoBehaviour
     {
         get
         {
-            float currentTime = Time.time;
             // True once the car has been on the point longer than BEFORE_PEOPLE_OPS_TIMEOUT; with
             // 2 s, entering at 10.0 allows loading from just after 12.0.
-            bool result = (currentTime - lastEnterOnPointTime) > MissionsControl.BEFORE_PEOPLE_OPS_TIMEOUT;
-
-            return result;
+            return (Time.time - lastEnterOnPointTime) > MissionsControl.BEFORE_PEOPLE_OPS_TIMEOUT;
         }
     }
 

@@ -65,11 +65,10 @@ public class Passengers : MonoBehaviour
 		{
 			if (s.GetComponent <Survivor> ().targetRescuePointTask == targetPoint)
 			{				
-				Transform survivor = s;
                 // Removing then returning at once keeps the foreach from going on over the changed
                 // list.
                 lst.Remove(s);
-                return survivor;
+                return s;
 			}
 		}
 		DT.LogError ("Passengers.GetPeopleForPoint() Not found survivor for rescue point '" + targetPoint.name + "'");

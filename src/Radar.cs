@@ -208,7 +208,7 @@ public class Radar : GUIBehaviour
             new Rect(0, 0, icon.size.x, icon.size.y),
             false, true);
         cache.Add(element);
-        return cache[cache.Count-1];
+        return element;
     }
     
     public void Remove(CacheElement element)

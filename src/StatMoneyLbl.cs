@@ -101,8 +101,7 @@ public class StatMoneyLbl : GuiPrimitive
 	{	
 		if(StatCount != Counter)
 		{
-			float stat = Statistics.GetStatistics().money;
-			Counter = stat;
+			Counter = Statistics.GetStatistics().money;
 		}
 		
 		// first_ makes the payout run once; without it the time bonus and IncMoney would repeat
