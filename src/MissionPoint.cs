@@ -284,7 +284,7 @@ public class MissionPoint : MonoBehaviour
 		OurMissionTaskScript.SetCurrentRadarElement (OurMissionTaskScript.radarElement_free);
 	}
 	
-	float minEnemyDistance = 10f;
+	float minEnemyDistance = MissionsControl.MIN_SAFE_DISTANCE_FROM_ENEMY;
 	
     // Враг в радиусе 10 метров, то точка блокирована
 	bool CheckProximityOfObjectsWithTag (string tag)

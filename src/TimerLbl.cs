@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using CommonConstants;
 
 
 //Эта скрипт отвечает за показ бонусного времени.
@@ -130,7 +131,7 @@ public class TimerLbl : GuiPrimitive
 		CreateTextMesh();
 		
 		//Указываем на каком слое будем создавать объект
-		string layerName = "GUI";
+		string layerName = CC.LAYER_GUI;
 		int layerNum = LayerMask.NameToLayer(layerName);
 		if(layerNum > -1)
 		        primitive.layer = layerNum;
