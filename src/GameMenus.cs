@@ -87,11 +87,11 @@ public class GameMenus : GUIBehaviour
 		carSS = player.GetComponent<CarSS>();
 		
 		Rect[] geometryMenus = new Rect[count];
-		float[] addWidth = new float[count];
+		float[] addHeight = new float[count];
 		for (int i = 0; i < count; i++)
 		{
 			geometryMenus[i].Set(0, 0, 0, 0);
-			addWidth[i] = 0;
+			addHeight[i] = 0;
 		}
 		
 		
@@ -186,8 +186,8 @@ public class GameMenus : GUIBehaviour
 		            geometryMenus[(int)button.menu].height += button.geometry.height + button.marginBottom * Screen.height;
 		            // Only the first pause button sets this half-height offset, which later shifts
 		            // the centred stack.
-		            if (addWidth[(int)button.menu] == 0) {
-		                addWidth[(int)button.menu] = button.geometry.height/2;
+		            if (addHeight[(int)button.menu] == 0) {
+		                addHeight[(int)button.menu] = button.geometry.height/2;
 		            }
 		            break;
 		        case EMenu.GAMEOVER: 
@@ -219,7 +219,7 @@ public class GameMenus : GUIBehaviour
 		geometryMenus[(int)EMenu.PAUSE].x = Screen.width / 2; /* Так как панелька паузы расположена прям по середине */
 		// Centres the stack vertically, e.g. screen 720 and stack 300 give (720-300)/2 = 210, plus
 		// the first button's half-height.
-		geometryMenus[(int)EMenu.PAUSE].y = (Screen.height - geometryMenus[(int)EMenu.PAUSE].height) / 2 + addWidth[(int)EMenu.PAUSE]; /* Так как панелька паузы расположена прям по середине */
+		geometryMenus[(int)EMenu.PAUSE].y = (Screen.height - geometryMenus[(int)EMenu.PAUSE].height) / 2 + addHeight[(int)EMenu.PAUSE]; /* Так как панелька паузы расположена прям по середине */
 		geometryMenus[(int)EMenu.GAMEOVER].y = Screen.height / 2;
 		geometryMenus[(int)EMenu.GAMEOVER].x = 0;
 		geometryMenus[(int)EMenu.WIN].y = Screen.height / 2f;

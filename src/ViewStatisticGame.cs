@@ -40,7 +40,7 @@ public class ViewStatisticGame: MonoBehaviour {
 		public TimerLbl timer_;
 		
 		private PlayerHealth pHealth_;
-		private Radar addRadar_;
+		private Radar radar_;
 		
 		private bool initialized = false;
 
@@ -59,7 +59,7 @@ public class ViewStatisticGame: MonoBehaviour {
 				colorC = new Color(0, 0, 0, 0);
 				
 				pHealth_ = GetComponent<PlayerHealth>();
-				addRadar_ = GetComponent<Radar>();
+				radar_ = GetComponent<Radar>();
 				
 				timer_ = gameObject.GetComponentInChildren<TimerLbl>();
 				Zstat = gameObject.GetComponentInChildren<StatZombieLbl>();
@@ -120,10 +120,10 @@ public class ViewStatisticGame: MonoBehaviour {
 			// the zombie and car fields are found.
 			if(!initialized)
 			{
-				zombieField = addRadar_.GetObjectForTextZ();
-				carField = addRadar_.GetObjectForTextC();
+				zombieField = radar_.GetObjectForTextZ();
+				carField = radar_.GetObjectForTextC();
 				moneyField = pHealth_.GetObjectForTextM();
-				lapField = addRadar_.GetObjectForTextL();
+				lapField = radar_.GetObjectForTextL();
 			
 				// Only carField is compared to null; zombieField uses Unity's implicit bool check.
 				if(zombieField && carField != null)
@@ -176,7 +176,7 @@ public class ViewStatisticGame: MonoBehaviour {
 
 					if(lapField != null)
 					{
-						lapField = addRadar_.GetObjectForTextL();
+						lapField = radar_.GetObjectForTextL();
 						textTextureL.Apply();
 						lapField.renderer.materials[0].SetTexture ("_TextTex", textTextureL);
 					}
@@ -198,7 +198,7 @@ public class ViewStatisticGame: MonoBehaviour {
 
 					if(zombieField != null)
 					{
-						zombieField = addRadar_.GetObjectForTextZ();
+						zombieField = radar_.GetObjectForTextZ();
 						textTextureZ.Apply();
 						zombieField.renderer.materials[0].SetTexture ("_TextTex", textTextureZ);
 					}
@@ -218,7 +218,7 @@ public class ViewStatisticGame: MonoBehaviour {
 					}
 					if(carField != null)
 					{
-						carField = addRadar_.GetObjectForTextC();
+						carField = radar_.GetObjectForTextC();
 						textTextureC.Apply();
 						carField.renderer.materials[0].SetTexture ("_TextTex", textTextureC);
 					}
@@ -232,7 +232,7 @@ public class ViewStatisticGame: MonoBehaviour {
 	/// </summary>
 	public void ZombieCheck_()
 	{
-			zombieField = addRadar_.GetObjectForTextZ();
+			zombieField = radar_.GetObjectForTextZ();
 			moneyField = pHealth_.GetObjectForTextM();
 			if(zombieField && moneyField != null)
 			{
@@ -258,7 +258,7 @@ public class ViewStatisticGame: MonoBehaviour {
 
 				if(zombieField != null)
 				{
-					zombieField = addRadar_.GetObjectForTextZ();
+					zombieField = radar_.GetObjectForTextZ();
 					textTextureZ.Apply();
 					zombieField.renderer.materials[0].SetTexture ("_TextTex", textTextureZ);
 				}
@@ -291,7 +291,7 @@ public class ViewStatisticGame: MonoBehaviour {
 	/// </summary>
 	public void CarCheck_()
 	{
-			carField = addRadar_.GetObjectForTextC();
+			carField = radar_.GetObjectForTextC();
 			moneyField = pHealth_.GetObjectForTextM();
 			if(carField && moneyField != null)
 			{
@@ -314,7 +314,7 @@ public class ViewStatisticGame: MonoBehaviour {
 				}
 				if(carField != null)
 				{
-					carField = addRadar_.GetObjectForTextC();
+					carField = radar_.GetObjectForTextC();
 					textTextureC.Apply();
 					carField.renderer.materials[0].SetTexture ("_TextTex", textTextureC);
 				}
@@ -378,7 +378,7 @@ public class ViewStatisticGame: MonoBehaviour {
 	/// </summary>
 	public void LapsCheck_()
 	{
-			lapField = addRadar_.GetObjectForTextL();
+			lapField = radar_.GetObjectForTextL();
 			
 			if(lapField != null)
 			{
@@ -400,7 +400,7 @@ public class ViewStatisticGame: MonoBehaviour {
 
 				if(lapField != null)
 				{
-					lapField = addRadar_.GetObjectForTextL();
+					lapField = radar_.GetObjectForTextL();
 					textTextureL.Apply();
 					lapField.renderer.materials[0].SetTexture ("_TextTex", textTextureL);
 				}
@@ -413,9 +413,9 @@ public class ViewStatisticGame: MonoBehaviour {
 	/// </summary>
 	public void MoneyCheck_(float time)
 	{
-			// GameMenus must sit on this same object; otherwise IfWin is null and the call throws.
-			GameMenus IfWin = GetComponent<GameMenus>();
-			IfWin.GetObjectForTextWinMoney();
+			// GameMenus must sit on this same object; otherwise gameMenus is null and the call throws.
+			GameMenus gameMenus = GetComponent<GameMenus>();
+			gameMenus.GetObjectForTextWinMoney();
 			textM = StatMoneyLbl.StatCount.ToString();
 			
 			// Fixed at 10 per second for display, while the paid bonus uses
@@ -448,7 +448,7 @@ public class ViewStatisticGame: MonoBehaviour {
 				painter.DrawTextLine("0", textTextureMoney, 70, 100);
 			}
 
-			winMoneyField = IfWin.GetObjectForTextWinMoney();
+			winMoneyField = gameMenus.GetObjectForTextWinMoney();
 			textTextureMoney.Apply();
 			winMoneyField.renderer.materials[0].SetTexture ("_TextTex", textTextureMoney);
 			

@@ -18,11 +18,11 @@ public class ViewStatisticsGarage : GUIBehaviour {
 		Texture2D newTex = new Texture2D(512, 512, TextureFormat.ARGB32, false);
 		// These float components are clamped to 1, so the fill is red with zero alpha, transparent
 		// on the board.
-		Color black = new Color(255, 0, 0, 0);
+		Color transparent = new Color(255, 0, 0, 0);
 		for(int i = 0; i < newTex.height; i++)
 			for(int j = 0; j < newTex.width; j++)
 			{
-			newTex.SetPixel(j, i, black);
+			newTex.SetPixel(j, i, transparent);
 			}
 		// Each value is drawn at x 260 at its own fixed row height, which must match the board's
 		// printed labels.
