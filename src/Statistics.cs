@@ -93,12 +93,12 @@ public class Statistics : MonoBehaviour
 		}	
 	}
 	
-	public static void IncKilledZombie(int a ) 
+	public static void IncKilledZombie(int count) 
 	{
 		if (dataGame != null) 
 		{
 			
-			dataGame.killedZombies += a;
+			dataGame.killedZombies += count;
 			Save();		
 			
 		}	
@@ -150,7 +150,7 @@ public class Statistics : MonoBehaviour
 			dataGame.exp += addExp;
 			// Every call to IncExp also counts as one win.
 			dataGame.wins ++;
-			GetLvl();
+			UpdateLvl();
 			Save();			
 			
 		}	
@@ -158,7 +158,7 @@ public class Statistics : MonoBehaviour
 	}
 	
 	
-	static void GetLvl ()
+	static void UpdateLvl ()
 	{		
 		
 		int currentExp = dataGame.exp;
