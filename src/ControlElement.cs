@@ -190,12 +190,12 @@ public abstract class ControlElement
       if (touches.Length == 2)
       {
         // With two touches, the other finger is whichever index this one is not.
-        int index1 = (index == 0 ? 1 : 0);
-        float distance = Vector2.Distance(touches[index].position, touches[index1].position);
+        int otherIndex = (index == 0 ? 1 : 0);
+        float distance = Vector2.Distance(touches[index].position, touches[otherIndex].position);
         if (startDistance == -1)
           startDistance = distance;
 
-        if (touches[index1].phase == TouchPhase.Moved && startDistance > 0)
+        if (touches[otherIndex].phase == TouchPhase.Moved && startDistance > 0)
         {
           // The exponent damps the pinch: with sensitivity 0.05, doubling the distance gives
           // 2^0.05 ≈ 1.035 for that frame. Because this applies each frame while moving, the

@@ -211,8 +211,8 @@ public class MissionPoint : MonoBehaviour
 		renderer.enabled = flag;
 		// GetComponentsInChildren also returns this object's own renderer, so it is set twice with
 		// the same value.
-		Renderer[] consRenderers = GetComponentsInChildren<Renderer>();
-		foreach (Renderer rend in consRenderers)
+		Renderer[] renderers = GetComponentsInChildren<Renderer>();
+		foreach (Renderer rend in renderers)
 		{
 			rend.enabled = flag;
 		}

@@ -6,7 +6,7 @@ public class Passengers : MonoBehaviour
 	public int capacity;
 	public int peoplesInCar;
 	
-	List <Transform> lst;
+	List <Transform> survivors;
 	
 	public bool IsFull {
 		get {
@@ -22,7 +22,7 @@ public class Passengers : MonoBehaviour
 	
 	void Awake ()
 	{
-		lst = new List<Transform>();
+		survivors = new List<Transform>();
 		peoplesInCar = 0;
 	}
 	
@@ -49,7 +49,7 @@ public class Passengers : MonoBehaviour
 	//Метод для поиска пешеходов, у которых целевая точка есть данная точка spiral таска. Метод используется для дальнейшей выгрузки их из машины.
 	public bool IsIncludePeoplesForThisTask (Transform targetTask)
 	{
-		foreach (Transform s in lst)
+		foreach (Transform s in survivors)
 		{
             Survivor survivorScript = s.GetComponent<Survivor>();
             if (survivorScript.targetRescuePointTask == targetTask)
@@ -61,13 +61,13 @@ public class Passengers : MonoBehaviour
 	//Метод для поиска пешеходов, у которых целевая точка есть данная точка spiral таска. Метод используется для дальнейшей выгрузки их из машины.
 	public Transform GetPeopleForPoint (Transform targetPoint)
 	{
-		foreach (Transform s in lst)
+		foreach (Transform s in survivors)
 		{
 			if (s.GetComponent <Survivor> ().targetRescuePointTask == targetPoint)
 			{				
                 // Removing then returning at once keeps the foreach from going on over the changed
                 // list.
-                lst.Remove(s);
+                survivors.Remove(s);
                 return s;
 			}
 		}
@@ -79,7 +79,7 @@ public class Passengers : MonoBehaviour
 	
 	void GetOn (Transform survivor)
 	{
-		lst.Add (survivor);
+		survivors.Add (survivor);
 		survivor.GetComponent<Survivor>().SetState_InCar(this.transform);
 		
 		SurvivorsInCarVisualisation ();
@@ -88,7 +88,7 @@ public class Passengers : MonoBehaviour
 	void GetOut (Transform survivor)
 	{
 		try {
-			lst.Remove(survivor);
+			survivors.Remove(survivor);
 		}
 		catch(System.Exception e) {
 			DT.LogError ("Passengers.GetOut(): Not found passenger '" + survivor.name + "' " + e.Message);
@@ -104,10 +104,10 @@ public class Passengers : MonoBehaviour
 	void SurvivorsInCarVisualisation ()
 	{
 		float outputStep = .5f;
-		foreach (Transform s in lst)
+		foreach (Transform s in survivors)
 		{
 			// Puts passengers in a row half a unit apart: index 0 at z 0, index 2 at z 1.
-			s.localPosition = new Vector3(0, 0, outputStep * lst.IndexOf (s));
+			s.localPosition = new Vector3(0, 0, outputStep * survivors.IndexOf (s));
 		}
 	}
 }

@@ -19,7 +19,7 @@ public class PointForRace : MonoBehaviour {
     public bool IsStart = false;
     public int ccounter;
     private Radar.CacheElement _curr;
-    private bool flag;
+    private bool activeLastState;
     Color[] flameColorAnimation_free;
     Color[] flameColorAnimation_blocked;
     protected Radar.CacheElement currentRadarElement;
@@ -147,19 +147,19 @@ public class PointForRace : MonoBehaviour {
 
 
     void Start () {
-        flag = active;
+        activeLastState = active;
     }
 	
 	void Update () {
         // Catches changes to active made by another point since the last frame.
-        if (flag != active) {
+        if (activeLastState != active) {
             if (active == true) {
                 ReColoring();
             } else {
                 ReColoring();
             }
             ShowPointAsNormal();
-            flag = active;
+            activeLastState = active;
         }
 	}
 }

@@ -80,19 +80,19 @@ public class Radar : GUIBehaviour
             DestroyImmediate(addBackground);
         }
         
-        GameObject zomField = GameObject.Find("backgroundZombie");
-        if (zomField != null) {
-            DestroyImmediate(zomField);
+        GameObject oldZombieField = GameObject.Find("backgroundZombie");
+        if (oldZombieField != null) {
+            DestroyImmediate(oldZombieField);
         }
         
-        GameObject carFie = GameObject.Find("backgroundCar");
-        if (carFie != null) {
-            DestroyImmediate(carFie);
+        GameObject oldCarField = GameObject.Find("backgroundCar");
+        if (oldCarField != null) {
+            DestroyImmediate(oldCarField);
         }
         
-        GameObject lapsFie = GameObject.Find("backgroundLaps");
-        if (lapsFie != null) {
-            DestroyImmediate(lapsFie);
+        GameObject oldLapsField = GameObject.Find("backgroundLaps");
+        if (oldLapsField != null) {
+            DestroyImmediate(oldLapsField);
         }
 		// Zero means unset, so these defaults replace it.
 		if(LapsScaleX == 0)

@@ -9,7 +9,7 @@ public class ResetPoint : MonoBehaviour {
 	public float heightCarAppearing;
 
 	private GameObject player;
-	private GameObject[] gos;
+	private GameObject[] resetPoints;
 	
 	private IControl control;
 	private IControl standardControl;
@@ -19,16 +19,16 @@ public class ResetPoint : MonoBehaviour {
 	
 	/// <summary>
 	/// Compares squared distances to avoid square roots. With no reset points, this throws on
-	/// gos[0].
+	/// resetPoints[0].
 	/// </summary>
 	private GameObject FindResetPoint()
 	{
 		int closest = 0;
 	    float distance = float.PositiveInfinity;
 	    Vector3 position = player.transform.position;
-	    for(int i = 0; i < gos.Length; i++)
+	    for(int i = 0; i < resetPoints.Length; i++)
 	    {
-	       Vector3 diff = (gos[i].transform.position - position);
+	       Vector3 diff = (resetPoints[i].transform.position - position);
 	       float curDistance = diff.sqrMagnitude;
 	       if(curDistance < distance)
 	       {
@@ -36,7 +36,7 @@ public class ResetPoint : MonoBehaviour {
 	          distance = curDistance;
 	       }
 	    }
-	    return gos[closest];
+	    return resetPoints[closest];
 	}
 	
 	public void SetActive()
@@ -57,7 +57,7 @@ public class ResetPoint : MonoBehaviour {
 		control = GameObject.Find("GUI").GetComponent<Controls>().currentControl; 
 		standardControl = GameObject.Find("GUI").GetComponent<Controls>().standardControl;
 		player = GameObject.FindWithTag("Player");
-	    gos = GameObject.FindGameObjectsWithTag("ResetPoint");
+	    resetPoints = GameObject.FindGameObjectsWithTag("ResetPoint");
 	}
 	
 	// Update is called once per frame

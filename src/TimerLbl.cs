@@ -25,7 +25,7 @@ public class TimerLbl : GuiPrimitive
 	
 	private int currentCharIndex;
 	
-	bool flag;
+	bool won;
 	
 	private PointForRace _currentPoint;
 	private PointForRace[] points;
@@ -38,7 +38,7 @@ public class TimerLbl : GuiPrimitive
 	{
 		statGame = transform.root.GetComponent<ViewStatisticGame>();
 		
-		flag = false;
+		won = false;
 		
 		if(zombieTime == 0)
 		{
@@ -75,10 +75,10 @@ public class TimerLbl : GuiPrimitive
 	// Update is called once per frame
 	private void Update () 
 	{
-		// flag stops the coroutine loop on its next tick after a win.
-		if(GameMenus._ifWin && !flag)
+		// won stops the coroutine loop on its next tick after a win.
+		if(GameMenus._ifWin && !won)
 		{
-			flag = true;
+			won = true;
 		}
 	}
 	
@@ -234,7 +234,7 @@ public class TimerLbl : GuiPrimitive
 	IEnumerator TimeCoroutine()
 	{
 		// WaitForSeconds uses scaled time, so while timeScale is 0 the countdown halts.
-		while(Timer > 0 && !flag)
+		while(Timer > 0 && !won)
 		{
 			yield return new WaitForSeconds(1);
 			Timer--;

@@ -3,7 +3,7 @@ using UnityEngine;
 public class _arrowRotation : MonoBehaviour {
 
     private Vector3 direction; // направление стрелки
-    private Quaternion moveDirectoion;
+    private Quaternion moveDirection;
     private float angle_;
 
     public GameObject curPoint; // текущая точка для стрелки
@@ -27,13 +27,13 @@ public class _arrowRotation : MonoBehaviour {
         direction.z = curPoint.transform.position.z - transform.position.z;
         // If the target is straight above or below, direction is zero and the look rotation has no
         // defined heading.
-        moveDirectoion = Quaternion.LookRotation(direction.normalized);
+        moveDirection = Quaternion.LookRotation(direction.normalized);
 
         angle_ = Vector3.Angle(transform.forward, direction);
         if (angle_ > 180f)
             angle_ = -angle_ + 360.0f;
 
         // Only the yaw is applied, so any tilt of the arrow is reset each frame.
-        transform.rotation = Quaternion.Euler(0f, moveDirectoion.eulerAngles.y, 0f);
+        transform.rotation = Quaternion.Euler(0f, moveDirection.eulerAngles.y, 0f);
     }
 }
